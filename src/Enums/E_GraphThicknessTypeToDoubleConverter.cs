@@ -1,0 +1,31 @@
+using System;
+using System.Windows.Data;
+
+namespace MethodicDescriptionLib.Enums
+{
+    public class E_GraphThicknessTypeToDoubleConverter : IValueConverter
+    {
+        public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
+        {
+            if (value is E_GraphThicknessType)
+            {
+                switch ((E_GraphThicknessType)value)
+                {
+                    case E_GraphThicknessType.Normal: return 1;
+                    // Widths follow the enum's declaration order, so Thin is wider than Normal.
+                    case E_GraphThicknessType.Thin: return 2;
+                    case E_GraphThicknessType.Middle: return 3;
+                    case E_GraphThicknessType.Thick: return 4;
+                    case E_GraphThicknessType.VeryThick: return 5;
+                }
+            }
+            return 1;
+        }
+
+        public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
+        {
+            // One-way only; binding a width back to a thickness throws.
+            throw new NotSupportedException();
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace MethodicDescriptionLib.Enums
+{
+    /// <summary>
+    /// A class with no members in the Enums namespace.
+    /// </summary>
+    public class Enums
+    {
+    }
+}

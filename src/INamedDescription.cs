@@ -1,0 +1,10 @@
+namespace MethodicDescriptionLib
+{
+    /// <summary>
+    /// Contract for descriptions that expose a single editable name.
+    /// </summary>
+    public interface INamedDescription
+    {
+        string Name { get; set; }
+    }
+}
