@@ -1,10 +1,8 @@
 using System;
 using MethodicDescriptionLib.Enums;
-using CommonLib.Result;
 using DeviceDriverLib;
 using System.Xml.Serialization;
 using System.Windows.Media;
-using Utilities.ExtensionMethods;
 
 namespace MethodicDescriptionLib
 {

@@ -7,7 +7,6 @@ using System.Windows.Documents;
 using MethodicDescriptionLib.Enums;
 using System.Text.RegularExpressions;
 using System.Globalization;
-using CommonLib.Result;
 using DeviceDriverLib;
 using System.Xml.Serialization;
 
