@@ -120,8 +120,8 @@ namespace MethodicDescriptionLib.MatrixCalculation
                 foreach (ResultInterpretationMatrixDescription matrix in methodic.Matrixes)
                 {
                     // One MatrixCalculation is created per matrix and registered under every one
-                    // of its biomaterial tests. Its IsSourceValuesFilled flag and record tree are
-                    // therefore shared by all of them.
+                    // of its biomaterial tests. Its record tree is therefore shared by all of them;
+                    // each group fills its own samples' source values.
                     MatrixCalculation matrixCalculation = new MatrixCalculation(matrix);
                     if (matrix.IsForReagents)
                     {
@@ -384,7 +384,7 @@ namespace MethodicDescriptionLib.MatrixCalculation
                         v.ValueName = clauseColumn.MatrixSource.DeviceResultName;
 
                         // Add throws on a repeated column id. Each column is filled at most once
-                        // per matrix because of IsSourceValuesFilled.
+                        // per matrix and group because of filledMatrixIds.
                         sourceValues.Add(clauseColumn.Id, v);
                     }
                 }
@@ -798,15 +798,18 @@ namespace MethodicDescriptionLib.MatrixCalculation
 
             /// <summary>
             /// Fills each sample's source values for this matrix column by column, then looks up a
-            /// record for every sample. Filling happens once per MatrixCalculation, but the
+            /// record for every sample. Filling happens once per matrix in this group, but the
             /// end-result step runs on every call. A matrix reached both as a dependency and from
             /// Calculate therefore writes its results twice.
             /// </summary>
             private void CalculateMatrix(MatrixCalculation matrixCalculation)
             {
-                Dictionary<long, SourceValue> sourceValues;
-                if (!matrixCalculation.IsSourceValuesFilled)
+                if (!filledMatrixIds.Contains(matrixCalculation.Matrix.Id))
                 {
+                    foreach (SampleCalculation sampleCalculation in samples)
+                    {
+                        sampleCalculation.MatrixSourceValues.Add(matrixCalculation.Matrix.Id, new Dictionary<long, SourceValue>());
+                    }
                     double? negativeThreasholdValue = null;
                     double? positiveThreasholdValue = null;
                     foreach (ResultInterpretationMatrixClauseColumnDescription clauseColumn in matrixCalculation.Matrix.ClauseColumns)
@@ -820,20 +823,7 @@ namespace MethodicDescriptionLib.MatrixCalculation
                             int i = 0;
                             foreach (SampleCalculation sampleCalculation in samples)
                             {
-                                // Only this branch creates a sample's source map for the matrix.
-                                // The function and test branches and FillEndResult index
-                                // MatrixSourceValues by matrix id directly, and they throw
-                                // KeyNotFoundException when no entry exists.
-                                if (sampleCalculation.MatrixSourceValues.ContainsKey(matrixCalculation.Matrix.Id))
-                                {
-                                    sourceValues = sampleCalculation.MatrixSourceValues[matrixCalculation.Matrix.Id];
-                                }
-                                else
-                                {
-                                    sourceValues = new Dictionary<long, SourceValue>();
-                                    sampleCalculation.MatrixSourceValues.Add(matrixCalculation.Matrix.Id, sourceValues);
-                                }
-                                FillDeviceValue(sourceValues, clauseColumn, sampleCalculation.MeasureContext, negativeThreasholdValue, positiveThreasholdValue);
+                                FillDeviceValue(sampleCalculation.MatrixSourceValues[matrixCalculation.Matrix.Id], clauseColumn, sampleCalculation.MeasureContext, negativeThreasholdValue, positiveThreasholdValue);
                                 i++;
                             }
                         }
@@ -861,15 +851,15 @@ namespace MethodicDescriptionLib.MatrixCalculation
                                 {
                                     // A test-sourced column whose test is produced by another
                                     // matrix in this group runs that matrix first. Matrix
-                                    // dependencies must not form a cycle: IsSourceValuesFilled is
-                                    // set only after all columns are processed, so a cycle
+                                    // dependencies must not form a cycle: filledMatrixIds is
+                                    // marked only after all columns are processed, so a cycle
                                     // recurses until the stack overflows.
                                     CalculateMatrix(matrixCalculations[clauseColumn.MatrixSource.Test.Id]);
                                 }
                             }
-                            // Only tests in calculatedTestIds are read as sources. The recursive
-                            // call above does not add to that set.
-                            if (calculatedTestIds.Contains(clauseColumn.MatrixSource.Test.Id))
+                            // Tests of the result calculation function and tests a matrix of this
+                            // group has just calculated are read as sources.
+                            if (calculatedTestIds.Contains(clauseColumn.MatrixSource.Test.Id) || matrixCalculations.ContainsKey(clauseColumn.MatrixSource.Test.Id))
                             {
                                 Dictionary<string, EnumerableValueDescription> enumValues = null;
                                 if (clauseColumn.MatrixSource.Test.TestType == E_ValueType.Enumerable)
@@ -889,9 +879,9 @@ namespace MethodicDescriptionLib.MatrixCalculation
                             }
                         }
                     }
-                    // Set only after all columns, so that a later call skips refilling. The flag
-                    // lives on the shared MatrixCalculation, not on this biomaterial group.
-                    matrixCalculation.IsSourceValuesFilled = true;
+                    // Marked only after all columns, so that a later call skips refilling. The mark
+                    // belongs to this group, since one MatrixCalculation may serve several groups.
+                    filledMatrixIds.Add(matrixCalculation.Matrix.Id);
                 }
                 foreach (SampleCalculation sampleCalculation in samples)
                 {
@@ -902,6 +892,7 @@ namespace MethodicDescriptionLib.MatrixCalculation
             List<SampleCalculation> samples = new List<SampleCalculation>();
             Dictionary<long, MatrixCalculation> matrixCalculations = new Dictionary<long, MatrixCalculation>();
             Set<long> calculatedTestIds = new Set<long>();
+            Set<long> filledMatrixIds = new Set<long>();
             Calculation parent;
         }
 
@@ -979,14 +970,8 @@ namespace MethodicDescriptionLib.MatrixCalculation
                 get { return matrix; }
             }
 
-            public bool IsSourceValuesFilled
-            {
-                get { return isSourceValuesFilled; }
-                set { isSourceValuesFilled = value; }
-            }
             ResultInterpretationMatrixDescription matrix;
             MatrixRecordNode rootNode;
-            bool isSourceValuesFilled = false;
         }
 
         class SampleCalculation
