@@ -40,13 +40,13 @@ namespace MethodicDescriptionLib
             }
         }
 
-        public static MethodicDescription LoadFrom(string filePath)
+        public static MethodicPackage LoadFrom(string filePath)
         {
-            var ser = new XmlSerializer(typeof(MethodicDescription));
+            var ser = new XmlSerializer(typeof(MethodicPackage));
             using (var fileStream = new FileStream(filePath, FileMode.Open))
             using (var reader = XmlReader.Create(fileStream, new XmlReaderSettings { DtdProcessing = DtdProcessing.Prohibit, XmlResolver = null }))
             {
-                return (MethodicDescription) ser.Deserialize(reader);
+                return (MethodicPackage) ser.Deserialize(reader);
             }
         }
     }
