@@ -11,13 +11,15 @@ namespace MethodicDescriptionLib
 	{
 
 		/// <summary>
-		/// Only enum member names are matched, and any other string gives Draft. Non-string input
-		/// must be a boxed int and is returned as an int.
+		/// The display texts of ConvertTo and the enum member names are matched, and any other
+		/// string gives Draft. Non-string input must be a boxed int and is returned as the enum.
 		/// </summary>
 		public override object ConvertFrom(ITypeDescriptorContext context, CultureInfo culture, object value)
 		{
 			if (value is string)
 			{
+				foreach (E_MethodicStatus status in Enum.GetValues(typeof(E_MethodicStatus)))
+					if ((string)value == (string)ConvertTo(context, culture, status, typeof(string))) return status;
 				if ((string)value == E_MethodicStatus.Draft.ToString())
 				{
 					return E_MethodicStatus.Draft;
@@ -52,12 +54,12 @@ namespace MethodicDescriptionLib
 				}
 				return E_MethodicStatus.Draft;
 			}
-			else return (int)value;
+			else return (E_MethodicStatus)(int)value;
 		}
 
 		/// <summary>
-		/// String output is fixed Russian display text, not the member name. ConvertFrom does not
-		/// recognise these labels, so they map back to Draft.
+		/// String output is fixed Russian display text, not the member name. ConvertFrom maps these
+		/// labels back to their values.
 		/// </summary>
 		public override object ConvertTo(ITypeDescriptorContext context, CultureInfo culture, object value, Type destinationType)
 		{
@@ -85,8 +87,8 @@ namespace MethodicDescriptionLib
 				// This is reached only for a value outside the enum.
 				return "";
 			}
-			// Any target other than string gets the enum value itself.
-			return (E_MethodicStatus)value;
+			// int gets the number of the value, any other target the enum value itself.
+			return destinationType == typeof(int) ? (object)(int)(E_MethodicStatus)value : (E_MethodicStatus)value;
 		
 		}
 

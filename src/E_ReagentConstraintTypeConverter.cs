@@ -11,14 +11,16 @@ namespace MethodicDescriptionLib
 	public class E_ReagentConstraintTypeConverter : TypeConverter
 	{
 		/// <summary>
-		/// Only enum member names are matched, not the localized text that ConvertTo produces. Any
-		/// other string gives Required. Non-string input must be a boxed int and is returned as an
-		/// int.
+		/// The localized text that ConvertTo produces and the enum member names are matched. Any
+		/// other string gives Required. Non-string input must be a boxed int and is returned as the
+		/// enum.
 		/// </summary>
 		public override object ConvertFrom(ITypeDescriptorContext context, CultureInfo culture, object value)
 		{
 			if (value is string)
 			{
+				foreach (E_ReagentConstraint constraint in Enum.GetValues(typeof(E_ReagentConstraint)))
+					if ((string)value == (string)ConvertTo(context, culture, constraint, typeof(string))) return constraint;
 				if ((string)value == E_ReagentConstraint.Required.ToString())
 				{
 					return E_ReagentConstraint.Required;
@@ -33,12 +35,13 @@ namespace MethodicDescriptionLib
 				}
 				return E_ReagentConstraint.Required;
 			}
-			else return (int)value;
+			else return (E_ReagentConstraint)(int)value;
 		}
 
 		/// <summary>
 		/// For string targets this returns localized resource text, and a value outside the enum
-		/// gives an empty string. For any other target the enum value itself is returned.
+		/// gives an empty string. int gets the number of the value, any other target the enum value
+		/// itself.
 		/// </summary>
 		public override object ConvertTo(ITypeDescriptorContext context, CultureInfo culture, object value, Type destinationType)
 		{
@@ -55,7 +58,7 @@ namespace MethodicDescriptionLib
 				}
 				return "";
 			}
-			return (E_ReagentConstraint)value;
+			return destinationType == typeof(int) ? (object)(int)(E_ReagentConstraint)value : (E_ReagentConstraint)value;
 		
 		}
 

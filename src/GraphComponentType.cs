@@ -20,15 +20,17 @@ namespace MethodicDescriptionLib
         {
             if (value is string)
             {
-                // This compares against the enum member names, not against the Russian labels that
-                // ConvertTo produces. Any unmatched string becomes Point.
+                // The Russian labels that ConvertTo produces and the enum member names are both
+                // matched. Any unmatched string becomes Point.
+                foreach (E_GraphComponentType type in Enum.GetValues(typeof(E_GraphComponentType)))
+                    if ((string)value == (string)ConvertTo(context, culture, type, typeof(string))) return type;
                 if ((string)value == E_GraphComponentType.Point.ToString()) return E_GraphComponentType.Point;
                 else if ((string)value == E_GraphComponentType.Line.ToString()) return E_GraphComponentType.Line;
                 else if ((string)value == E_GraphComponentType.Polygone.ToString()) return E_GraphComponentType.Polygone;
                 else if ((string)value == E_GraphComponentType.Points.ToString()) return E_GraphComponentType.Points;
                 else return E_GraphComponentType.Point;
             }
-            else return (int)value;
+            else return (E_GraphComponentType)(int)value;
         }
 
         public override object ConvertTo(ITypeDescriptorContext context, CultureInfo culture,
@@ -47,8 +49,8 @@ namespace MethodicDescriptionLib
                     default: return "";
                 }
             }
-            // Even when int is requested, this returns the enum value, not an int.
-            return (E_GraphComponentType)value;
+            // int gets the number of the value, any other target the enum value.
+            return destinationType == typeof(int) ? (object)(int)(E_GraphComponentType)value : (E_GraphComponentType)value;
         }
 
         public override bool CanConvertFrom(ITypeDescriptorContext context, Type sourceType)

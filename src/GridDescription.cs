@@ -15,14 +15,15 @@ namespace MethodicDescriptionLib
 	public class E_GraphSourceTypeTypeConverter : TypeConverter
 	{
 		/// <summary>
-		/// Only the enum member names are recognized. Display text from ConvertTo and any other
-		/// string give Device. Non-string input must be a boxed int and is returned as int, not as
-		/// the enum.
+		/// The display text from ConvertTo and the enum member names are recognized, and any other
+		/// string gives Device. Non-string input must be a boxed int and is returned as the enum.
 		/// </summary>
 		public override object ConvertFrom(ITypeDescriptorContext context, System.Globalization.CultureInfo culture, object value)
 		{
 			if (value is string)
 			{
+				foreach (E_GraphSourceType type in Enum.GetValues(typeof(E_GraphSourceType)))
+					if ((string)value == (string)ConvertTo(context, culture, type, typeof(string))) return type;
 				if ((string)value == E_GraphSourceType.Device.ToString())
 					return E_GraphSourceType.Device;
 				else if ((string)value == E_GraphSourceType.ResultCalculationFunction.ToString())
@@ -33,15 +34,15 @@ namespace MethodicDescriptionLib
 					return E_GraphSourceType.Device;
 			}
 			else
-				return (int)value;
+				return (E_GraphSourceType)(int)value;
 		}
 
 		public override object ConvertTo(ITypeDescriptorContext context, System.Globalization.CultureInfo culture, object value, Type destinationType)
 		{
 			if (destinationType == typeof(string))
 			{
-				// Members without a caption give an empty string. Non-string targets get the value
-				// cast back to E_GraphSourceType.
+				// Members without a caption give an empty string. int gets the number of the value,
+				// other targets the value cast back to E_GraphSourceType.
 				switch ((E_GraphSourceType)value)
 				{
 					case E_GraphSourceType.Device:
@@ -55,7 +56,7 @@ namespace MethodicDescriptionLib
 				}
 			}
 			else
-				return (E_GraphSourceType)value;
+				return destinationType == typeof(int) ? (object)(int)(E_GraphSourceType)value : (E_GraphSourceType)value;
 		}
 
 		public override bool CanConvertFrom(ITypeDescriptorContext context, Type sourceType)

@@ -15,14 +15,16 @@ namespace MethodicDescriptionLib
 	public class E_ReagentTypeTypeConverter : TypeConverter
 	{
 		/// <summary>
-		/// Only the enum member names are recognized. The Russian text returned by ConvertTo and
-		/// any other string all give Control. Non-string input must be a boxed int and comes back
-		/// as int.
+		/// The Russian text returned by ConvertTo and the enum member names are recognized, and any
+		/// other string gives Control. Non-string input must be a boxed int and comes back as the
+		/// enum.
 		/// </summary>
 		public override object ConvertFrom(ITypeDescriptorContext context, System.Globalization.CultureInfo culture, object value)
 		{
 			if (value is string)
 			{
+				foreach (E_ReagentType type in Enum.GetValues(typeof(E_ReagentType)))
+					if ((string)value == (string)ConvertTo(context, culture, type, typeof(string))) return type;
 				if ((string)value == E_ReagentType.Control.ToString())
 					return E_ReagentType.Control;
 				else if ((string)value == E_ReagentType.Calibrator.ToString())
@@ -31,13 +33,13 @@ namespace MethodicDescriptionLib
 					return E_ReagentType.Control;
 			}
 			else
-				return (int)value;
+				return (E_ReagentType)(int)value;
 		}
 
 		public override object ConvertTo(ITypeDescriptorContext context, System.Globalization.CultureInfo culture, object value, Type destinationType)
 		{
-			// Unlisted members give an empty string. Non-string targets get the value cast back to
-			// E_ReagentType.
+			// Unlisted members give an empty string. int gets the number of the value, other
+			// targets the value cast back to E_ReagentType.
 			if (destinationType == typeof(string))
 			{
 				switch ((E_ReagentType)value)
@@ -51,7 +53,7 @@ namespace MethodicDescriptionLib
 				}
 			}
 			else
-				return (E_ReagentType)value;
+				return destinationType == typeof(int) ? (object)(int)(E_ReagentType)value : (E_ReagentType)value;
 		}
 
 		public override bool CanConvertFrom(ITypeDescriptorContext context, Type sourceType)

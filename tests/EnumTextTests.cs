@@ -14,7 +14,7 @@ namespace MethodicDescriptionLib.Tests
 		}
 
 		[Fact]
-		public void Converters_ShowTheTextsAndParseMemberNames()
+		public void Converters_ShowTheTextsAndParseThemAndMemberNames()
 		{
 			Assert.Equal("На рассмотрении", Converter<E_MethodicStatus>().ConvertToString(E_MethodicStatus.Analysing));
 			Assert.Equal("На рассмотрении", Converter<PublicatorMethodicStatus>().ConvertToString(PublicatorMethodicStatus.Analysing));
@@ -26,12 +26,17 @@ namespace MethodicDescriptionLib.Tests
 			Assert.Equal("Ломаная линия", Converter<E_GraphComponentType>().ConvertToString(E_GraphComponentType.Polygone));
 			Assert.Equal(E_GraphComponentType.Points, Converter<E_GraphComponentType>().ConvertFrom("Points"));
 			Assert.Equal(E_BiomaterialSystemType.Other, new EnumTypeConverter<E_BiomaterialSystemType>().ConvertFrom("Other"));
+			Assert.Equal(E_MethodicStatus.Publicated, Converter<E_MethodicStatus>().ConvertFrom("Опубликована"));
+			Assert.Equal(E_ReagentConstraint.NotRequired, Converter<E_ReagentConstraint>().ConvertFrom("Выбор реагента не необходим"));
+			Assert.Equal(E_ReagentType.Calibrator, Converter<E_ReagentType>().ConvertFrom("Калибратор"));
+			Assert.Equal(E_GraphSourceType.SerieValues, Converter<E_GraphSourceType>().ConvertFrom("Серия реагентов"));
+			Assert.Equal(E_GraphComponentType.Polygone, Converter<E_GraphComponentType>().ConvertFrom("Ломаная линия"));
 		}
 
 		[Fact]
 		public void Converters_GiveTheFirstMemberForUnknownStringsAndEnumTypeConverterThrows()
 		{
-			Assert.Equal(E_MethodicStatus.Draft, Converter<E_MethodicStatus>().ConvertFrom("Черновик"));
+			Assert.Equal(E_MethodicStatus.Draft, Converter<E_MethodicStatus>().ConvertFrom("unknown"));
 			Assert.Equal(E_ReagentConstraint.Required, Converter<E_ReagentConstraint>().ConvertFrom("unknown"));
 			Assert.Equal(E_ReagentType.Control, Converter<E_ReagentType>().ConvertFrom("unknown"));
 			Assert.Equal(E_GraphSourceType.Device, Converter<E_GraphSourceType>().ConvertFrom("unknown"));
