@@ -53,15 +53,13 @@ namespace MethodicDescriptionLib
                     if (matrixSource != null)
                     {
                         idMatrixSource = matrixSource.Id;
-                        NotifyPropertyChanged("IdMatrixSource");
-                        NotifyPropertyChanged("MatrixSource");
                     }
                     else
                     {
-                        // Clearing to null resets the id without raising IdMatrixSource or
-                        // MatrixSource notifications.
                         idMatrixSource = null;
                     }
+                    NotifyPropertyChanged("IdMatrixSource");
+                    NotifyPropertyChanged("MatrixSource");
                 }
             }
         }
@@ -124,21 +122,21 @@ namespace MethodicDescriptionLib
             }
             set
             {
-                // The same pattern as MatrixSource applies: a non-null value copies its Id and
-                // notifies, while null clears the id silently.
+                // The same pattern as MatrixSource applies: a non-null value copies its Id, null
+                // clears the id, and both notify.
                 if (reactionMix != value)
                 {
                     reactionMix = value;
                     if (reactionMix != null)
                     {
                         idReactionMix = reactionMix.Id;
-                        NotifyPropertyChanged("IdReactionMix");
-                        NotifyPropertyChanged("ReactionMix");
                     }
                     else
                     {
                         idReactionMix = null;
                     }
+                    NotifyPropertyChanged("IdReactionMix");
+                    NotifyPropertyChanged("ReactionMix");
                 }
             }
         }
@@ -173,13 +171,13 @@ namespace MethodicDescriptionLib
                     if (channel != null)
                     {
                         idChannel = channel.Id;
-                        NotifyPropertyChanged("IdChannel");
-                        NotifyPropertyChanged("Channel");
                     }
                     else
                     {
                         idChannel = null;
                     }
+                    NotifyPropertyChanged("IdChannel");
+                    NotifyPropertyChanged("Channel");
                 }
             }
         }

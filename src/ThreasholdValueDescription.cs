@@ -52,21 +52,21 @@ namespace MethodicDescriptionLib
 			get { return resultFunctionParameter; }
 			set
 			{
-				// Assigning the same instance again does nothing. A non-null value copies its Id
-				// and raises both notifications. Null clears the id and raises no notification.
+				// Assigning the same instance again does nothing. A non-null value copies its Id,
+				// null clears the id, and both notifications fire.
 				if (resultFunctionParameter!= value)
 				{
 					resultFunctionParameter = value;
 					if (resultFunctionParameter != null)
 					{
 						idResultFunctionParameter = resultFunctionParameter.Id;
-						NotifyPropertyChanged("IdResultFunctionParameter");
-						NotifyPropertyChanged("ResultFunctionParameter");
 					}
 					else
 					{
 						idResultFunctionParameter = null;
 					}
+					NotifyPropertyChanged("IdResultFunctionParameter");
+					NotifyPropertyChanged("ResultFunctionParameter");
 				}
 			}
 		}
@@ -98,21 +98,21 @@ namespace MethodicDescriptionLib
 			get { return configurableParameter; }
 			set
 			{
-				// Follows the same rule as ResultFunctionParameter: a non-null value copies its Id
-				// and notifies, while null only clears the id.
+				// Follows the same rule as ResultFunctionParameter: a non-null value copies its Id,
+				// null clears the id, and both notify.
 				if (configurableParameter != value)
 				{
 					configurableParameter = value;
 					if (configurableParameter != null)
 					{
 						idConfigurableParameter = configurableParameter.Id;
-						NotifyPropertyChanged("IdConfigurableParameter");
-						NotifyPropertyChanged("ConfigurableParameter");
 					}
 					else
 					{
 						idConfigurableParameter = null;
 					}
+					NotifyPropertyChanged("IdConfigurableParameter");
+					NotifyPropertyChanged("ConfigurableParameter");
 				}
 			}
 		}

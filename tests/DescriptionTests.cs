@@ -41,6 +41,15 @@ namespace MethodicDescriptionLib.Tests
 			source.Test = null;
 			Assert.Null(channel.IdTest);
 			Assert.Null(source.IdTest);
+
+			var threshold = new ThreasholdValueDescription { ResultFunctionParameter = new ResultCalculationFunctionResultDescription { Id = 5 } };
+			var column = new ResultInterpretationMatrixClauseColumnDescription { ReactionMix = new ReactionMixDescription { Id = 6 } };
+			threshold.ResetToNonChanged();
+			column.ResetToNonChanged();
+			threshold.ResultFunctionParameter = null;
+			column.ReactionMix = null;
+			Assert.True(threshold.IsChanged && threshold.IdResultFunctionParameter == null);
+			Assert.True(column.IsChanged && column.IdReactionMix == null);
 		}
 
 		[Fact]
