@@ -48,6 +48,8 @@ namespace MethodicDescriptionLib.Tests
 			var tooLongName = Values();
 			tooLongName[tooLongName.Count - 1] = new BarcodeValue("SERIE-12345");
 			Assert.Throws<ArgumentException>(() => configuration.GenerateBarcodesAlt(tooLongName).ToList());
+			tooLongName[tooLongName.Count - 1] = new BarcodeValue("ЛОТ-4242");
+			Assert.Throws<ArgumentException>(() => configuration.GenerateBarcodesAlt(tooLongName).ToList());
 		}
 
 		[Fact]
@@ -65,6 +67,7 @@ namespace MethodicDescriptionLib.Tests
 			Assert.Throws<ArgumentException>(() => Code128.Encode(""));
 			var error = Assert.Throws<ArgumentException>(() => Code128.Encode("A\tB"));
 			Assert.Contains("invalid character 9", error.Message);
+			Assert.ThrowsAny<ArgumentException>(() => Code128.Encode("ЛОТ1"));
 		}
 	}
 }

@@ -92,7 +92,7 @@ namespace MethodicDescriptionLib.Publication
                             // Example: id 457 gives "03457". The two-digit prefix tells the
                             // decoder how many id digits follow.
                             Configuration[i].Barcode = ((UInt32)vi.ToString().Length).ToString("D" + MethodicIdLength) + vi;
-                            Configuration[i].Length = DateValueFormat.Length;
+                            Configuration[i].Length = Configuration[i].Barcode.Length;
 
                             break;
                         }
@@ -175,15 +175,16 @@ namespace MethodicDescriptionLib.Publication
 
                     case BarcodeValueSystemType.SerieName:
                         {
-                            // The name is padded with spaces to 10 characters, and each UTF-8 byte
+                            // The name is padded with spaces to 10 UTF-8 bytes, and each byte
                             // becomes three decimal digits. Example: "AB" gives "065066" and then
-                            // eight "032", which is 30 digits for an ASCII name.
+                            // eight "032", which is 30 digits.
                             string vstring = (string)value.Value;
+                            int byteCount = Encoding.UTF8.GetByteCount(vstring);
 
-                            if (vstring.Length > SerieNameLength)
+                            if (byteCount > SerieNameLength)
                                 throw new ArgumentException("name is too long", vstring);
 
-                            byte[] charValue = Encoding.UTF8.GetBytes(vstring.PadRight(SerieNameLength));
+                            byte[] charValue = Encoding.UTF8.GetBytes(vstring.PadRight(vstring.Length + SerieNameLength - byteCount));
                             StringBuilder sb = new StringBuilder();
                             foreach (byte v in charValue)
                             {

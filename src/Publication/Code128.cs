@@ -22,9 +22,9 @@ namespace MethodicDescriptionLib.Publication
                 throw new ArgumentException("input string is empty");
             }
 
-            // Encoding.ASCII turns every non-ASCII character into '?' (63), so that character
-            // passes the check below and is encoded as '?' rather than rejected.
-            var myEncoder = Encoding.ASCII;
+            // A non-ASCII character makes GetBytes throw an ArgumentException
+            // (EncoderFallbackException) instead of becoming '?'.
+            var myEncoder = Encoding.GetEncoding("us-ascii", EncoderFallback.ExceptionFallback, DecoderFallback.ExceptionFallback);
 
             //Самый первый символ - это FNC1 код
             List<byte> myArrayByte = new List<byte>() { 207 };
